@@ -47,7 +47,7 @@ namespace UnityEngine
         static void Each(Action<MonoBehaviour> message)
         {
             foreach (var b in Object.FindObjectsOfType<MonoBehaviour>())
-                if (b.enabled && b != null && b.gameObject.activeInHierarchy) message(b);
+                if (b.isActiveAndEnabled) message(b);
         }
 
         /// <summary>Runs the coroutine to its next yield; a WaitForSeconds puts it off by that time.</summary>

@@ -66,7 +66,7 @@ namespace UnityEngine
         internal void Send(string message, object argument = null)
         {
             foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray())
-                if (behaviour.enabled && behaviour != null && activeInHierarchy) behaviour.Call(message, argument);
+                if (behaviour.isActiveAndEnabled) behaviour.Call(message, argument);
         }
     }
 
@@ -84,6 +84,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
+        public bool isActiveAndEnabled => enabled && this != null && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

@@ -29,7 +29,6 @@ namespace UnityEngine
         public bool isTrigger;
         internal virtual Vector2 half => Vector2.zero;
         internal virtual float round => 0;
-        internal bool touchable => enabled && this != null && gameObject.activeInHierarchy;
     }
 
     public class BoxCollider2D : Collider2D
@@ -83,7 +82,7 @@ namespace UnityEngine
                 {
                     Collider2D a = colliders[i], b = colliders[j];
                     Rigidbody2D bodyA = a.GetComponent<Rigidbody2D>(), bodyB = b.GetComponent<Rigidbody2D>();
-                    if (!a.touchable || !b.touchable || bodyA == null && bodyB == null || !Overlap(a, b, out Vector2 normal))
+                    if (!a.isActiveAndEnabled || !b.isActiveAndEnabled || bodyA == null && bodyB == null || !Overlap(a, b, out Vector2 normal))
                         continue;
                     now.Add((a, b));
                     bool trigger = a.isTrigger || b.isTrigger;
