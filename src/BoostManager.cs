@@ -5,7 +5,7 @@ public class BoostManager : MonoBehaviour
 {
     [SerializeField] private List<Boost> boosts;
 
-    private int currentBoostSeleected;
+    private int currentBoostSelected;
     
     private void Start()
     {
@@ -17,7 +17,7 @@ public class BoostManager : MonoBehaviour
         
         // The first call to ChooseNextBoost avoids this random index, so it is never the opening
         // pad.
-        currentBoostSeleected = Random.Range(0, boosts.Count);
+        currentBoostSelected = Random.Range(0, boosts.Count);
         ChooseNextBoost();
     }
 
@@ -28,7 +28,7 @@ public class BoostManager : MonoBehaviour
     public void ChooseNextBoost()
     {
         int boostToSelect = Random.Range(0, boosts.Count);
-        if (boostToSelect == currentBoostSeleected)
+        if (boostToSelect == currentBoostSelected)
         {
             // A repeat moves to the next pad, wrapping round; with one pad the same pad comes
             // back.
@@ -36,6 +36,6 @@ public class BoostManager : MonoBehaviour
         }
         
         boosts[boostToSelect].Activate();
-        currentBoostSeleected = boostToSelect;
+        currentBoostSelected = boostToSelect;
     }
 }

@@ -12,7 +12,7 @@ public class PlayerController : MonoBehaviour
 
     private int score;
 
-	Rigidbody2D aux;
+	Rigidbody2D ballRigidbody;
 	Bounce bounce;
 	float energyCounter;
 	float charge;
@@ -61,10 +61,10 @@ public class PlayerController : MonoBehaviour
 				// Marking every ball as AI-controlled makes PhysicBall schedule automatic turret
 				// drops.
 				ball.GetComponent<PhysicBall>().isAI = true;
-				aux = ball.GetComponent<Rigidbody2D> ();
-				if (aux.velocity.x < 0) {
-					if(-(ball.transform.position.x - transform.position.x) / aux.velocity.x < minT) {
-						minT = -(ball.transform.position.x - transform.position.x) / aux.velocity.x;
+				ballRigidbody = ball.GetComponent<Rigidbody2D> ();
+				if (ballRigidbody.velocity.x < 0) {
+					if(-(ball.transform.position.x - transform.position.x) / ballRigidbody.velocity.x < minT) {
+						minT = -(ball.transform.position.x - transform.position.x) / ballRigidbody.velocity.x;
 						objectiveY = ball.transform.position.y;
 					}
 				}
