@@ -148,7 +148,7 @@ public class PhysicBall : MonoBehaviour
         // controller's ball list but still has a rigidbody.
         if (gameEnded)
         {
-            rb.velocity = new Vector3(0, 0, 0);
+            rb.velocity = Vector3.zero;
             if (Input.GetKeyDown(KeyCode.Return))
             {
                 WavongSceneManager.BackToMainMenu();
