@@ -1,4 +1,4 @@
-// Test helpers: load a scene of example/, run frames, put a body where a job begins.
+// Test helpers: load a scene of example/, run frames, put a body where a test begins.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
